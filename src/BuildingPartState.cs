@@ -1,0 +1,6 @@
+public enum BuildingPartState {
+	Ghost,
+	Falling,
+	Attached,
+	Destroyed
+}

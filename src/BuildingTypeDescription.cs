@@ -1,0 +1,3 @@
+public class BuildingTypeDescription {
+	public int minFloors, maxFloors;
+}

@@ -1,0 +1,5 @@
+using System.Collections.Generic;
+
+public class Level {
+	public Dictionary<BuildingType, int> quest;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlanetScript : MonoBehaviour {
+	public PlanetType planetType;
+	public Transform buildingsContainer;
+}

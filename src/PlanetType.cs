@@ -1,0 +1,4 @@
+public enum PlanetType {
+	Earth,
+	Mars
+}

@@ -13,8 +13,8 @@ public class Object {
 	public string name;
 
 	public static Object Instantiate(Object original) {
-		GameObject copy = new () { tag = ((GameObject)original).tag };
-		foreach (Component c in ((GameObject)original).components)
+		GameObject prefab = (GameObject)original, copy = new () { tag = prefab.tag };
+		foreach (Component c in prefab.components)
 			copy.add (c.GetType (), false);
 		copy.components.ForEach (c => GameObject.call (c, "Awake"));
 		return copy;
@@ -74,8 +74,9 @@ public class Transform : Component, IEnumerable {
 	public IEnumerator GetEnumerator() => children.GetEnumerator ();
 }
 
-public record struct Vector3(float x, float y) {
-	public Vector3(float x, float y, float z) : this (x, y) { }
+public struct Vector3 {
+	public float x, y;
+	public Vector3(float x, float y, float z = 0) => (this.x, this.y) = (x, y);
 	public static Vector3 zero => new ();
 	public Vector3 normalized => this / MathF.Sqrt (x * x + y * y);
 	public static Vector3 operator +(Vector3 a, Vector3 b) => new (a.x + b.x, a.y + b.y);

@@ -41,13 +41,13 @@ public class BuildingScript : MonoBehaviour {
 	}
 
 	public bool checkLevelComplete(){
-		Dictionary<BuildingType, int> remainingQuest = new Dictionary<BuildingType, int>();
+		Dictionary<BuildingType, int> completedCount = new Dictionary<BuildingType, int>();
 		foreach(Transform _building in app.currentPlanet.buildingsContainer){
 			BuildingScript _buildingScript = _building.GetComponent<BuildingScript>();
-			if(!remainingQuest.ContainsKey(_buildingScript.buildingType))
-				remainingQuest[_buildingScript.buildingType] = 0;
+			if(!completedCount.ContainsKey(_buildingScript.buildingType))
+				completedCount[_buildingScript.buildingType] = 0;
 			if(_buildingScript.completed)
-				remainingQuest[_buildingScript.buildingType]++;
+				completedCount[_buildingScript.buildingType]++;
 		}
 		Dictionary<BuildingType, int> questDict = new Dictionary<BuildingType, int>();
 		foreach(KeyValuePair<BuildingType, int> qp in app.currentLevel.quest){
@@ -57,15 +57,15 @@ public class BuildingScript : MonoBehaviour {
 		}
 		// Completed buildings are subtracted from the quest; types with no quest entry go negative
 		// and never block completion.
-		foreach(KeyValuePair<BuildingType, int> _building in remainingQuest){
+		foreach(KeyValuePair<BuildingType, int> _building in completedCount){
 			if(!questDict.ContainsKey(_building.Key))
 				questDict[_building.Key] = 0;
 			questDict[_building.Key] -= _building.Value;
 		}
 		app.hudCanvas.setQuest(questDict);
 		// Any type still needing buildings keeps the level open; an empty quest completes at once.
-		foreach(KeyValuePair<BuildingType, int> _building in questDict){
-			if(_building.Value>0) return false;
+		foreach(KeyValuePair<BuildingType, int> qp in questDict){
+			if(qp.Value>0) return false;
 		}
 		return true;
 	}
